@@ -19,8 +19,8 @@ public class Btn : MonoBehaviour
     }
 
     /// <summary>
-    /// Panels open only while the state is State.stop. The hide handlers have no such check, so a
-    /// panel can always be closed.
+    /// Panels open only while the state is State.stop, the play speed panel only while State.play.
+    /// The hide handlers have no such check, so a panel can always be closed.
     /// </summary>
     public void OnBtnMenuClick()
     {
@@ -66,7 +66,7 @@ public class Btn : MonoBehaviour
 
     public void OnBtnPlaySpeedPanelClick()
     {
-        if (GameState.state == State.stop)
+        if (GameState.state == State.play)
         {
             Debug.Log("打开调节播放速度面板");
             uimanager.ShowWindow("Win_PlaySpeed");

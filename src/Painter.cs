@@ -320,7 +320,7 @@ public class Painter : MonoBehaviour {
     // 遍历每一页lines和points，用来改变alpha
     void SetAlpha(GameObject page, float alpha)
     {
-        LineRenderer[] lines = page.GetComponentsInChildren<LineRenderer>();
+        LineRenderer[] lines = page.GetComponentsInChildren<LineRenderer>(true);
         for (int i = 0; i < lines.Length; i++)
         {
             Color startColor = lines[i].startColor;
@@ -558,7 +558,7 @@ public class Painter : MonoBehaviour {
             Page page = new Page();
             // Each page is stored as its lines, with all points, start and end colour and width;
             // the line's transform is not stored.
-            LineRenderer[] lines = PageList[j].GetComponentsInChildren<LineRenderer>();
+            LineRenderer[] lines = PageList[j].GetComponentsInChildren<LineRenderer>(true);
             for (int i = 0; i < lines.Length; i++)
             {
 
