@@ -62,8 +62,8 @@ namespace UnityEngine
                 foreach (GameObject g in Tree(go)) g.destroyed = true;
                 Refresh(go);
                 if (go.transform.parent == null) roots.Remove(go); else go.transform.parent.children.Remove(go.transform);
-                live.RemoveAll(mb => mb.gameObject.destroyed);
             }
+            live.RemoveAll(mb => mb.gameObject.destroyed);
             doomed.Clear();
             foreach (string name in screenshots)
                 File.WriteAllBytes(Path.Combine(Application.persistentDataPath, name), Png.Blank(Screen.width, Screen.height));

@@ -3,6 +3,7 @@
 using System;
 using System.Buffers.Binary;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -76,9 +77,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject g in Engine.Scene())
-                    if (g.activeInHierarchy && g.GetComponent<Camera>() != null) return g.GetComponent<Camera>();
-                return null;
+                return Engine.Scene().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
             }
         }
 
