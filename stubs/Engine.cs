@@ -124,9 +124,7 @@ namespace UnityEngine
                 for (Type t = pair.Key.GetType(); t != typeof(Component) && t != typeof(GameObject); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (!f.IsNotSerialized) f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map));
-            copy.transform._parent = parent;
-            if (parent == null) roots.Add(copy); else parent.children.Add(copy.transform);
-            Refresh(copy);
+            copy.transform.parent = parent;
             return copy;
         }
 
