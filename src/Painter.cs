@@ -37,7 +37,7 @@ public class Painter : MonoBehaviour {
     private bool play_flag;                 //播放
     public bool erase_flag;                 //擦除
     private bool rec_flag;                  //录制 
-    private bool draw_falg;                 // 绘画标志
+    private bool draw_flag;                 // 绘画标志
     private int idx_update;                 // FixedUpdate 帧索引
     private int p;                          //页索引
     private int cur_p;                      //当前页数
@@ -170,7 +170,7 @@ public class Painter : MonoBehaviour {
             idx_update = 0;
             PageList[cur_p].SetActive(false);
             // Wraps around, so playback loops from the last page back to page 0 until stopped.
-            cur_p = (++cur_p) % PageList.Count;
+            cur_p = (cur_p + 1) % PageList.Count;
             PageList[cur_p].SetActive(true);
         }
 
@@ -233,7 +233,7 @@ public class Painter : MonoBehaviour {
 
             if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
             {
-                draw_falg = false;
+                draw_flag = false;
 
             }
 
@@ -271,7 +271,7 @@ public class Painter : MonoBehaviour {
         if (File.Exists(Application.persistentDataPath + "/" + fileInfo.picName))
         {
             canvasGameObject.SetActive(true);
-            ResetScence();
+            ResetScene();
             string saved = LocalizationManager.GetInstance.GetValue("saved");
             uimanager.ShowMsg(saved);
             GameState.state = State.stop;
@@ -387,7 +387,7 @@ public class Painter : MonoBehaviour {
                 line_width_old = line_width;
                 // Erasing draws opaque white lines of eraser_width; the pen colour and width are
                 // kept so they can be restored when erasing is switched off.
-                line_color = new Color(1, 1, 1, 1);
+                line_color = Color.white;
                 line_width = eraser_width;
 
             }
@@ -587,7 +587,7 @@ public class Painter : MonoBehaviour {
         return save;
     }
 
-    void ResetScence()
+    void ResetScene()
     {
         ClearAllPages();
         uimanager.CloseAllWindow();
@@ -749,17 +749,17 @@ public class Painter : MonoBehaviour {
                 currentPage = page;
                 for (int j = 0; j < save.pages[i].lines.Count; j++)
                 {
-                    Vector3[] piPosition = new Vector3[save.pages[i].lines[j].positions.Count];
+                    Vector3[] allPosition = new Vector3[save.pages[i].lines[j].positions.Count];
                     for (int k = 0; k < save.pages[i].lines[j].positions.Count; k++)
                     {
-                        piPosition[k].x = save.pages[i].lines[j].positions[k].x;
-                        piPosition[k].y = save.pages[i].lines[j].positions[k].y;
-                        piPosition[k].z = save.pages[i].lines[j].positions[k].z;
+                        allPosition[k].x = save.pages[i].lines[j].positions[k].x;
+                        allPosition[k].y = save.pages[i].lines[j].positions[k].y;
+                        allPosition[k].z = save.pages[i].lines[j].positions[k].z;
                     }
                     GameObject lineGameObject = (GameObject)Instantiate(Resources.Load("line"));
                     lineRenderer = lineGameObject.GetComponent<LineRenderer>();
-                    lineRenderer.positionCount = piPosition.Length;
-                    lineRenderer.SetPositions(piPosition);
+                    lineRenderer.positionCount = allPosition.Length;
+                    lineRenderer.SetPositions(allPosition);
                     lineRenderer.startWidth = save.pages[i].lines[j].startWidth;
                     lineRenderer.endWidth = save.pages[i].lines[j].endWidth;
                     lineRenderer.startColor = save.pages[i].lines[j].startColor.Cl;
