@@ -69,19 +69,19 @@ public class UIManager : MonoBehaviour
 
     public void ShowWindow(string gameObjectName)
     {
-        GameObject temptargetUI;
+        GameObject targetUI;
         // An unknown name only logs and leaves every window as it was.
-        if (windowsDic.TryGetValue(gameObjectName, out temptargetUI))
+        if (windowsDic.TryGetValue(gameObjectName, out targetUI))
         {
             for (int j = 0; j < windows.Length; j++)
             {
-                if (windows[j] != temptargetUI)
+                if (windows[j] != targetUI)
                 {
                     windows[j].SetActive(false);
                 }
             }
 
-            temptargetUI.SetActive(true);
+            targetUI.SetActive(true);
         }
         else
         {
@@ -91,10 +91,10 @@ public class UIManager : MonoBehaviour
 
     public void HideWindow(string gameObjectName)
     {
-        GameObject temptargetUI;
-        if (windowsDic.TryGetValue(gameObjectName, out temptargetUI))
+        GameObject targetUI;
+        if (windowsDic.TryGetValue(gameObjectName, out targetUI))
         {
-            temptargetUI.SetActive(false);
+            targetUI.SetActive(false);
         }
         else
         {
@@ -115,18 +115,18 @@ public class UIManager : MonoBehaviour
         // Records the button that is active now, before switching, so ShowLastBtn can bring it
         // back. Calling ShowLastBtn records again, so repeated calls toggle between two buttons.
         lastButton = GetCurrentBtnName();
-        GameObject temtButtonUI;
-        if (buttonDic.TryGetValue(gameObjectName, out temtButtonUI))
+        GameObject targetButtonUI;
+        if (buttonDic.TryGetValue(gameObjectName, out targetButtonUI))
         {
             for (int j = 0; j < buttons.Length; j++)
             {
-                if (buttons[j] != temtButtonUI)
+                if (buttons[j] != targetButtonUI)
                 {
                     buttons[j].SetActive(false);
                 }
             }
 
-            temtButtonUI.SetActive(true);
+            targetButtonUI.SetActive(true);
         }
         else
         {

@@ -25,20 +25,20 @@ public class WinOpen : MonoBehaviour
             Debug.Log("储存文件与软件版本不一致");
         }
 
-        GameObject tem_imgbg = Instantiate(Resources.Load("Image_bg"), content) as GameObject;
-        GameObject tem_img = tem_imgbg.transform.Find("Image_pic").gameObject;
+        GameObject image_bg = Instantiate(Resources.Load("Image_bg"), content) as GameObject;
+        GameObject image_pic = image_bg.transform.Find("Image_pic").gameObject;
         // The thumbnail is looked up as persistentDataPath + "/" + picName. Without it, the file
         // name is shown as text instead.
         if (File.Exists(Application.persistentDataPath + "/" + fileInfo.picName))
         {
-            LoadByIO(tem_img.GetComponent<RawImage>(), Application.persistentDataPath + "/" + fileInfo.picName);
-            tem_imgbg.GetComponent<SetText>().filename =
+            LoadByIO(image_pic.GetComponent<RawImage>(), Application.persistentDataPath + "/" + fileInfo.picName);
+            image_bg.GetComponent<SetText>().filename =
                 fileInfo.fileName.Substring(0, fileInfo.fileName.Length - 5); //获取文件名
-            tem_imgbg.GetComponent<SetText>().imgname.text = string.Empty;
+            image_bg.GetComponent<SetText>().imgname.text = string.Empty;
         }
         else
         {
-            tem_imgbg.GetComponent<SetText>().Text(fileInfo.fileName);
+            image_bg.GetComponent<SetText>().Text(fileInfo.fileName);
         }
     }
 
