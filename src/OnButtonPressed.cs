@@ -39,8 +39,8 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
             msg_box.GetComponent<MsgBox>().type = 0;
             msg_box.GetComponent<MsgBox>().filename = gameObject.GetComponent<SetText>().filename;
             msg_box.GetComponent<MsgBox>().sender = gameObject;
-            string filename = LocalizationManager.GetInstance.GetValue("isDeleteTheFile");
-            msg_box.GetComponent<MsgBox>().MsgText(filename);
+            string isDeleteTheFile = LocalizationManager.GetInstance.GetValue("isDeleteTheFile");
+            msg_box.GetComponent<MsgBox>().MsgText(isDeleteTheFile);
             msg_box.SetActive(true);
             
             // Restarting the timer means a press that is still held reopens the delete dialog
@@ -73,8 +73,8 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
                 msg_box.GetComponent<MsgBox>().filename = gameObject.GetComponent<SetText>().filename;
                 msg_box.GetComponent<MsgBox>().sender = gameObject;
                 msg_box.GetComponent<MsgBox>().type = 1;
-                string filename = LocalizationManager.GetInstance.GetValue("isOpenTheFile");
-                msg_box.GetComponent<MsgBox>().MsgText(filename);
+                string isOpenTheFile = LocalizationManager.GetInstance.GetValue("isOpenTheFile");
+                msg_box.GetComponent<MsgBox>().MsgText(isOpenTheFile);
                 msg_box.SetActive(true);
             }
         }
