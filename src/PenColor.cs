@@ -31,7 +31,7 @@ public class PenColor : MonoBehaviour {
 
     public void OnPlaySpeedChanged()
      {
-         int speed = (int)((10) * scrollbar.value + 0.5);
+         int speed = (int)(10 * scrollbar.value + 0.5);
          switch(speed){
              case 0: speed = 100;break;
              case 1: speed = 50;break;
@@ -50,7 +50,7 @@ public class PenColor : MonoBehaviour {
          }
          painter.FS = speed;
          // Shows the speed index 0..10 and not FS.
-         text_frame.text = ((int)((10) * scrollbar.value + 0.5)).ToString();
+         text_frame.text = ((int)(10 * scrollbar.value + 0.5)).ToString();
      }
 
 
