@@ -20,8 +20,8 @@ public class Tutorial_Content_Scale : MonoBehaviour
         {
             Target_Btn.GetComponent<RectTransform>().localScale = Vector3.one;
         }
-        scale = new Vector3(0, 0, 0);
-        scale_Target_Btn = new Vector3(1, 1, 1);
+        scale = Vector3.zero;
+        scale_Target_Btn = Vector3.one;
         dir = true;
         twinkle = true;
         index_time = 0;
