@@ -9,7 +9,7 @@ public class Tutorial : MonoBehaviour
     public GameObject[] pages;
     public int cur_tutorial_p;
     private bool end;
-    private int dela_time = 1;
+    private int delay_time = 1;
 
     private void OnEnable()
     {
