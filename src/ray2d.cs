@@ -15,8 +15,7 @@ public class ray2d : MonoBehaviour {
 	void Update () {
         if (Input.GetMouseButtonDown(0))
         {
-            Vector3 p;
-            p = new Vector3();
+            Vector3 p = new Vector3();
             p.x = Input.mousePosition.x;
             p.y = Input.mousePosition.y;
             p.z = 100.0f;
