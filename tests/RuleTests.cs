@@ -3,13 +3,13 @@ using System.IO;
 using System.Runtime.Serialization;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the features rest on.
 public class RuleTests
 {
     [Fact]
     public void PageButtonsStayWithinThePages()
     {
-        string output = Host.Run(Host.NewData(), JobTests.Stroke + "click Btn_Delete\nshow\nclick Btn_Previous\nclick Btn_Next\nclick Btn_Cpy\nshow\n");
+        string output = Host.Run(Host.NewData(), FeatureTests.Stroke + "click Btn_Delete\nshow\nclick Btn_Previous\nclick Btn_Next\nclick Btn_Cpy\nshow\n");
         Assert.DoesNotContain("line(Clone)", output);
         Assert.Contains("已经到达第一页", output);
         Assert.Contains("已经到达最后一页", output);
@@ -20,12 +20,12 @@ public class RuleTests
     [Fact]
     public void InsertPutsTheNewPageRightAfterTheCurrentOne()
     {
-        string output = Host.Run(Host.NewData(), JobTests.Stroke + "click Btn_Insert\ndraw 500 800 600 900\nclick Btn_Previous\nclick Btn_Insert\nshow\nclick Btn_Next\nshow\n");
+        string output = Host.Run(Host.NewData(), FeatureTests.Stroke + "click Btn_Insert\ndraw 500 800 600 900\nclick Btn_Previous\nclick Btn_Insert\nshow\nclick Btn_Next\nshow\n");
         string[] shows = output.Split("windows:");
-        Assert.Contains(JobTests.Points + " colour RGBA(0.000, 0.000, 0.000, 0.100)", shows[1]);
+        Assert.Contains(FeatureTests.Points + " colour RGBA(0.000, 0.000, 0.000, 0.100)", shows[1]);
         Assert.DoesNotContain("(-0.21, -0.83, -9.00)", shows[1]);
         Assert.Contains("Text_PageNum: 3", shows[2]);
-        Assert.Contains("(-0.21, -0.83, -9.00) (0.31, -0.31, -9.00) colour " + JobTests.Black, shows[2]);
+        Assert.Contains("(-0.21, -0.83, -9.00) (0.31, -0.31, -9.00) colour " + FeatureTests.Black, shows[2]);
     }
 
     [Fact]
@@ -39,15 +39,15 @@ public class RuleTests
     [Fact]
     public void EraserStrokesStayOpaqueInTheOnionSkin()
     {
-        string output = Host.Run(Host.NewData(), "click Btn_Erase\n" + JobTests.Stroke + "click Btn_Erase\ndraw 500 800 600 900\nclick Btn_Insert\nshow\n");
-        Assert.Contains(JobTests.Points + " colour RGBA(1.000, 1.000, 1.000, 1.000)", output);
+        string output = Host.Run(Host.NewData(), "click Btn_Erase\n" + FeatureTests.Stroke + "click Btn_Erase\ndraw 500 800 600 900\nclick Btn_Insert\nshow\n");
+        Assert.Contains(FeatureTests.Points + " colour RGBA(1.000, 1.000, 1.000, 1.000)", output);
         Assert.Contains("(-0.21, -0.83, -9.00) (0.31, -0.31, -9.00) colour RGBA(0.000, 0.000, 0.000, 0.100)", output);
     }
 
     [Fact]
     public void MenuAndEditingWaitWhilePlaying()
     {
-        string output = Host.Run(Host.NewData(), JobTests.Stroke + "click Btn_Play\nclick Btn_Menu\nclick Btn_Insert\nclick Btn_Erase\nshow\n");
+        string output = Host.Run(Host.NewData(), FeatureTests.Stroke + "click Btn_Play\nclick Btn_Menu\nclick Btn_Insert\nclick Btn_Erase\nshow\n");
         Assert.DoesNotContain("Win_Menu", output.Split("windows:")[1].Split('\n')[0]);
         Assert.DoesNotContain("菜单", output);
         Assert.DoesNotContain("插入", output);
@@ -77,7 +77,7 @@ public class RuleTests
     public void ACancelledDeleteKeepsTheDrawingAndATapStillOpensIt()
     {
         string data = Host.NewData();
-        Host.Run(data, JobTests.Stroke + JobTests.Save);
+        Host.Run(data, FeatureTests.Stroke + FeatureTests.Save);
         string output = Host.Run(data, "click Btn_Menu\nclick Btn_Open\nhold Image_bg(Clone) 1\nclick Btn_Cancel\nclick Image_bg(Clone)\nshow\n");
         Assert.Single(Directory.GetFiles(data, "Save*.save"));
         Assert.Contains("Text_Msg: Open this drawing?", output);

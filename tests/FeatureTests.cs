@@ -3,8 +3,8 @@ using System.Linq;
 using System.Threading;
 using Xunit;
 
-// One test a job, driven through the example's commands.
-public class JobTests
+// One test a feature, driven through the example's commands.
+public class FeatureTests
 {
     public const string Stroke = "draw 300 800 400 900\n";
     public const string Points = "(-1.25, -0.83, -9.00) (-0.73, -0.31, -9.00)";
