@@ -690,11 +690,8 @@ public class Painter : MonoBehaviour {
         {
             File.Delete(Application.persistentDataPath + "/" + fileInfo.picName);
         }
-        else
-        {
-            canvasGameObject.SetActive(false);
-            ScreenCapture.CaptureScreenshot(fileInfo.picName);
-        }
+        canvasGameObject.SetActive(false);
+        ScreenCapture.CaptureScreenshot(fileInfo.picName);
         #endregion
 
         //找到现有的文件列表，对列表进行二次操作：增加此次文件名，并重新写入文件列表

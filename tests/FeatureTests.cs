@@ -105,6 +105,8 @@ public class FeatureTests
         Assert.True(File.Exists(Path.Combine(data, "saveFileList.save")));
         Assert.Contains("Text_tip: Saved", output);
         Assert.DoesNotContain("line(Clone)", output.Split("windows:")[1]);
+        // A second save within the same second finds its thumbnail name taken.
+        Assert.DoesNotContain("line(Clone)", Host.Run(Host.NewData(), Stroke + Save + Stroke + Save + "show\n").Split("windows:")[1]);
     }
 
     [Fact]
