@@ -65,8 +65,8 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     {
         if (!isShowDel)
         {
-            // Opens only if the entry rose less than 0.1 units since the press.
-            if (gameObject.transform.position.y - lastPositionY < 0.1f)
+            // Opens only if the entry moved less than 0.1 units up or down since the press.
+            if (Math.Abs(gameObject.transform.position.y - lastPositionY) < 0.1f)
             {
                 if (GameObject.Find("Canvas").transform.Find("Msg_box(Clone)") == null || msg_box.transform.name == "Msg_box")
                     msg_box = (GameObject)Instantiate(Resources.Load("Msg_box"), GameObject.Find("Canvas").transform);

@@ -592,6 +592,7 @@ public class Painter : MonoBehaviour {
         ClearAllPages();
         uimanager.CloseAllWindow();
         play_flag = false;
+        if (erase_flag) OnBtnEraseClick();
         erase_flag = false;
         line_color = line_color_saved;
         Text_PageNum.gameObject.SetActive(true);
@@ -651,6 +652,7 @@ public class Painter : MonoBehaviour {
                 if (filename + ".save" == save.fileList[i].fileName)
                 {
                     save.fileList.RemoveAt(i);
+                    i--;
                 }
             }
             file = File.Create(Application.persistentDataPath + "/" + GameInfo.GetLatestSaveFileListFileName());
@@ -660,6 +662,7 @@ public class Painter : MonoBehaviour {
         else
         {
             FileStream file = File.Create(Application.persistentDataPath + "/" + GameInfo.GetLatestSaveFileListFileName());
+            new BinaryFormatter().Serialize(file, new SaveFile());
             file.Close();
         }
 
